@@ -201,6 +201,7 @@ public class AudioScript : MonoBehaviour {
 
 	public void stopWalkingSound()
 	{
+		lionWalkSource.Stop();
 	}
 
 }

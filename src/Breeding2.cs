@@ -130,8 +130,8 @@ public class Breeding2 : MonoBehaviour {
         {
              animals[i].GetComponent<HarmfullAnimals>().GetBackToPosition();
         }
-        // GettinfRequirements can raise a low saved level before this comparison, so a first
-        // attempt may pass a level 20 check.
+        // GettinfRequirements raises a low saved level to 10 before this comparison, so a new
+        // player still fails a level 20 check.
         if (GettinfRequirements() >= LevelOfLioness)
         {
            // Energy is tested first, then food, then water, so only the first shortfall is shown.
@@ -196,11 +196,11 @@ public class Breeding2 : MonoBehaviour {
     {
    
             // A saved level of 10 or less, including the default 0 when the key is absent, is
-            // rewritten to 20 and FirstBreeding is flagged.
+            // rewritten to 10 and FirstBreeding is flagged.
             if (PlayerPrefs.GetInt("leveloflion")  <= 10)
         {
             
-            PlayerPrefs.SetInt("leveloflion",20);
+            PlayerPrefs.SetInt("leveloflion",10);
             PlayerPrefs.SetInt("FirstBreeding", 1);
 
             return PlayerPrefs.GetInt("leveloflion");

@@ -185,8 +185,8 @@ public class Breeding3 : MonoBehaviour
     public int GettinfRequirements()
     {
 
-        // Unlike Breeding2, a low level is rewritten to 10 here, so it stays at 10 and a level 20
-        // lioness still rejects.
+        // As in Breeding and Breeding2, a low level is rewritten to 10, so a level 20 lioness still
+        // rejects.
         if (PlayerPrefs.GetInt("leveloflion") <= 10)
         {
 

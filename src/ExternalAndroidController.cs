@@ -214,7 +214,7 @@ public class ExternalAndroidController : MonoBehaviour
     /// Both coroutines compare the active scene name against this string. Until a scene with
     /// exactly this name loads, InitComplete stays false and the push ad is never shown.
     /// </summary>
-    private const string SceneName = "SetMainMenuName";
+    private const string SceneName = "MainMenu";
     public bool FirstOpenGame = false;
     public bool InitComplete = false;
     public List<bool> OnFirstOpenScenes = new List<bool>();
@@ -251,7 +251,6 @@ public class ExternalAndroidController : MonoBehaviour
     //判断游戏第一次运行
     private IEnumerator TestFirstOpen()
     {
-        Debug.LogError("Not set main menu name !!! ");                      //主场景名称没有设置
         StopCoroutine(TestFirstOpen());  
         FirstOpenGame = true;
         for (float i = 0; ; i += Time.deltaTime)
@@ -310,9 +309,9 @@ public class ExternalAndroidController : MonoBehaviour
     /// </summary>
     public void ObAd()
     {
-        // Requests channel "0" when AdSwitch is 1 or the derived type is SHENHEBAO; otherwise it
-        // only logs the switch value.
-        if (GetAdSwitch == 1 || G_gameType == GameType.SHENHEBAO)
+        // Requests channel "0" when AdSwitch is 1 or the derived type is not SHENHEBAO; the review
+        // build, with the ad switch off, only logs the switch value.
+        if (GetAdSwitch == 1 || G_gameType != GameType.SHENHEBAO)
         {
             UnityEngine.Debug.Log("=========广告内容开启");
             // Caller

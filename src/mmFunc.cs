@@ -1,0 +1,7 @@
+/// <summary>
+/// The pay functions that ExternalAndroidController.mmHandle can call on the Android side.
+/// </summary>
+public enum mmFunc
+{
+	mmPay
+}

@@ -72,13 +72,13 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			keysDown.UnionWith(keysPressed);
 			keysPressed.Clear();
-			List<Behaviour> live = objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Behaviour>()).ToList();
-			foreach (Behaviour b in live.Where(b => !b.started && b.enabled && !b.destroyed))
+			List<Behaviour> live = objects.SelectMany(o => o.components.OfType<Behaviour>()).ToList();
+			foreach (Behaviour b in live.Where(b => !b.started && b.Runs))
 			{
 				b.started = true;
 				Call(b, "Start");
 			}
-			foreach (Behaviour b in live.Where(b => b.started && b.enabled && !b.destroyed && b.gameObject.activeSelf))
+			foreach (Behaviour b in live.Where(b => b.started && b.Runs))
 				Call(b, "Update");
 			foreach (Routine r in routines.ToList())
 				if (!r.done && (r.wait is WaitForSeconds ? Time.time >= r.resumeAt : r.frame < frameCount))

@@ -108,6 +108,7 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 		public bool enabled { get; set; } = true;
+		internal bool Runs => enabled && !destroyed && gameObject.activeSelf;
 
 		internal void Awaken()
 		{

@@ -13,7 +13,7 @@ using UnityStandardAssets.ImageEffects;
 /// </summary>
 public static class Scenes
 {
-	public static readonly string[] animalNames = { "STANDARD_WOLF", "FOX", "BEAR", "RHINOCEROS", "ELEPHANT", "GOAT", "COW", "PIG", "STAG", "ZEBRA" };
+	static readonly string[] animalNames = { "STANDARD_WOLF", "FOX", "BEAR", "RHINOCEROS", "ELEPHANT", "GOAT", "COW", "PIG", "STAG", "ZEBRA" };
 
 	static readonly List<GameObject> built = new List<GameObject>();
 

@@ -115,9 +115,8 @@ public class Breeding : MonoBehaviour {
 		Debug.Log ("OkBreedButton");
 		time = 0f;
 		BreedOption1.SetActive (false);
-		// Resets every animal except the last array element; each of them needs a HarmfullAnimals
-		// component.
-		for (int i = 0; i < animals.Length-1; i++) 
+		// Resets every animal; each of them needs a HarmfullAnimals component.
+		for (int i = 0; i < animals.Length; i++) 
 		{
 			animals [i].GetComponent<HarmfullAnimals> ().GetBackToPosition ();
 		}

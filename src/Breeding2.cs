@@ -124,9 +124,7 @@ public class Breeding2 : MonoBehaviour {
         time = 0;
         BreedOption2.SetActive(false);
        
-        // The loop stops at Length-1, so the last entry of animals is never sent back to its
-        // start.
-        for (int i = 0; i < animals.Length-1; i++)
+        for (int i = 0; i < animals.Length; i++)
         {
              animals[i].GetComponent<HarmfullAnimals>().GetBackToPosition();
         }

@@ -120,8 +120,7 @@ public class Breeding3 : MonoBehaviour
         time = 0;
         BreedOption3.SetActive(false);
 
-        // The last element of animals is skipped by the Length-1 bound.
-        for (int i = 0; i < animals.Length - 1; i++)
+        for (int i = 0; i < animals.Length; i++)
         {
             animals[i].GetComponent<HarmfullAnimals>().GetBackToPosition();
         }

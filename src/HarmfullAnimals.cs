@@ -169,7 +169,7 @@ public class HarmfullAnimals : MonoBehaviour {
                 transform.LookAt(player);
 
                 // isAttack lets only one Attack coroutine run at a time; damage lands after one
-                // full attack clip.
+                // full attack clip if the animal is still alive and in range.
                 if (!isAttack)
                 {
                     isAttack = true;
@@ -209,8 +209,9 @@ public class HarmfullAnimals : MonoBehaviour {
         hitPoints -= val;
 
         enemyHealht.value = hitPoints;
-        // The activeSelf test stops an inactive object from starting the Die coroutine.
-        if (hitPoints <= 0 && gameObject.activeSelf)
+        // The activeSelf test stops an inactive object from starting the Die coroutine, and the
+        // isDead test a second one while the animal is dead.
+        if (hitPoints <= 0 && gameObject.activeSelf && !isDead)
         {
          
 
@@ -231,7 +232,8 @@ public class HarmfullAnimals : MonoBehaviour {
     IEnumerator Attack()
     {
         yield return new WaitForSeconds(GetComponent<Animation>()["attack"].length);
-        p_Script.HealthHandler(damage);
+        if (inRange)
+            p_Script.HealthHandler(damage);
         isAttack = false;
         
     }
@@ -244,7 +246,6 @@ public class HarmfullAnimals : MonoBehaviour {
         yield return new WaitForSeconds(anim.GetComponent<Animation>()["Death"].length +1);
 
         Instantiate(heartProp, transform.gameObject.transform.position + new Vector3(0, 2, 0), Quaternion.identity);
-        isDead = false;
         gameObject.GetComponentInChildren<SkinnedMeshRenderer>().enabled = false;
         gameObject.GetComponentInChildren<BoxCollider>().enabled = false;
 
@@ -299,7 +300,7 @@ public class HarmfullAnimals : MonoBehaviour {
 
         ObjectOfCollide.GetComponent<BoxCollider>().enabled = true;
 
-
+        gameObject.GetComponentInChildren<BoxCollider>().enabled = true;
         print(gameObject.GetComponentInChildren<BoxCollider>().name);
 
         hitPoints = storedPoints;

@@ -23,7 +23,11 @@ public class AnimalTests : GameTest
 		Assert.InRange(wolf.transform.position.x, 96, 97);
 		Engine.Run(11);
 		Assert.True(animation.IsPlaying("attack"));
-		Assert.InRange(Find<Slider>("Health").value, 1, 90);
+		float health = Find<Slider>("Health").value;
+		Assert.InRange(health, 1, 90);
+		MovePlayer(30, 0);
+		Engine.Run(1.1f);
+		Assert.Equal(health, Find<Slider>("Health").value);
 	}
 
 	[Fact]
@@ -50,18 +54,26 @@ public class AnimalTests : GameTest
 		Engine.Frame();
 		HarmfullAnimals wolf = Animal("STANDARD_WOLF");
 		wolf.transform.position = new Vector3(80, 0, 10);
+		MovePlayer(85, 10);
+		Engine.Frame();
 		wolf.Get_Hit(40);
 		Assert.Equal(60, wolf.enemyHealht.value);
 		Assert.False(wolf.isDead);
 		wolf.Get_Hit(60);
 		Assert.True(wolf.isDead && wolf.GetComponent<Animation>().IsPlaying("Death"));
-		Engine.Run(2.9f);
+		Engine.Run(1);
+		wolf.Get_Hit(10);
+		Engine.Run(1.9f);
 		Assert.False(Shown("HeartProp(Clone)"));
 		Engine.Run(0.2f);
 		Assert.Equal(new Vector3(80, 2, 10), GameObject.Find("HeartProp(Clone)").transform.position);
 		Assert.False(wolf.GetComponent<SkinnedMeshRenderer>().enabled || wolf.GetComponent<BoxCollider>().enabled);
+		Assert.Equal(100, Find<Slider>("Health").value);
+		MovePlayer(70, 0);
+		Engine.Run(9.8f);
 		Assert.Equal(new Vector3(100, 0, 0), wolf.transform.position);
-		Engine.Run(10);
+		Assert.Single(Engine.Objects, o => o.name == "HeartProp(Clone)");
+		Engine.Run(0.2f);
 		Assert.True(wolf.GetComponent<SkinnedMeshRenderer>().enabled && wolf.GetComponent<BoxCollider>().enabled);
 		Assert.Equal(100, wolf.enemyHealht.value);
 		Assert.Equal(100, wolf.hitPoints);
@@ -98,8 +110,23 @@ public class AnimalTests : GameTest
 
 		fox.transform.position = new Vector3(60, 0, 60);
 		fox.Get_Hit(30);
-		Find<Breeding>("Lioness1").OkBreedButton();
+		HarmfullAnimals zebra = Animal("ZEBRA");
+		Vector3 zebraStart = zebra.transform.position;
+		for (int i = 1; i <= 3; i++)
+		{
+			zebra.transform.position = new Vector3(60, 0, 60);
+			((dynamic)Find<MonoBehaviour>("Lioness" + i)).OkBreedButton();
+			Assert.Equal(zebraStart, zebra.transform.position);
+		}
 		Assert.Equal(start, fox.transform.position);
 		Assert.Equal(100, fox.hitPoints);
+
+		fox.ObjectOfCollide = new GameObject("FoxHitBox");
+		fox.ObjectOfCollide.AddComponent<BoxCollider>();
+		fox.Get_Hit(100);
+		Engine.Run(3.1f);
+		Assert.False(fox.GetComponent<BoxCollider>().enabled);
+		Find<Breeding>("Lioness1").OkBreedButton();
+		Assert.True(fox.GetComponent<BoxCollider>().enabled && fox.GetComponent<SkinnedMeshRenderer>().enabled);
 	}
 }

@@ -115,7 +115,7 @@ public class AnimalTests : GameTest
 		for (int i = 1; i <= 3; i++)
 		{
 			zebra.transform.position = new Vector3(60, 0, 60);
-			((dynamic)Find<MonoBehaviour>("Lioness" + i)).OkBreedButton();
+			Lioness(i).OkBreedButton();
 			Assert.Equal(zebraStart, zebra.transform.position);
 		}
 		Assert.Equal(start, fox.transform.position);

@@ -6,9 +6,6 @@ using Xunit;
 
 public class BreedingTests : GameTest
 {
-	// Breeding, Breeding2 or Breeding3, on Lioness1, 2 or 3.
-	static dynamic Lioness(int i) => Find<MonoBehaviour>("Lioness" + i);
-
 	static EdgeDetection Edge => Camera.main.GetComponent<EdgeDetection>();
 
 	[Fact]

@@ -30,6 +30,9 @@ public abstract class GameTest : IDisposable
 
 	protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
+	// Breeding, Breeding2 or Breeding3, on Lioness1, 2 or 3.
+	protected static dynamic Lioness(int i) => Find<MonoBehaviour>("Lioness" + i);
+
 	protected static bool Shown(string name) => GameObject.Find(name) != null;
 
 	protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;

@@ -46,7 +46,7 @@ public class HarmfullAnimals : MonoBehaviour {
         nav = GetComponentInParent<UnityEngine.AI.NavMeshAgent>();
         anim = GetComponent<Animation>();
         p_Script = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerScript>();
-        player = GameObject.FindGameObjectWithTag("Player").gameObject.transform;
+        player = GameObject.FindGameObjectWithTag("Player").transform;
 
         // The spawn position is recorded once, here, and every reset returns to it.
         starthingPoint = transform.position;
@@ -243,13 +243,13 @@ public class HarmfullAnimals : MonoBehaviour {
         enemyHealht.gameObject.SetActive(false);
         // Waits one second beyond the death clip before dropping the heart prop and hiding the
         // body.
-        yield return new WaitForSeconds(anim.GetComponent<Animation>()["Death"].length +1);
+        yield return new WaitForSeconds(anim["Death"].length +1);
 
-        Instantiate(heartProp, transform.gameObject.transform.position + new Vector3(0, 2, 0), Quaternion.identity);
+        Instantiate(heartProp, transform.position + new Vector3(0, 2, 0), Quaternion.identity);
         gameObject.GetComponentInChildren<SkinnedMeshRenderer>().enabled = false;
         gameObject.GetComponentInChildren<BoxCollider>().enabled = false;
 
-        transform.gameObject.transform.position = starthingPoint; // pushing to actual position
+        transform.position = starthingPoint; // pushing to actual position
          StartCoroutine(reGeneration());
 
     }
@@ -282,7 +282,7 @@ public class HarmfullAnimals : MonoBehaviour {
         gameObject.GetComponentInChildren<SkinnedMeshRenderer>().enabled = false;
 
         enemyHealht.gameObject.SetActive(false);
-        transform.gameObject.transform.position = starthingPoint; // pushing to actual position
+        transform.position = starthingPoint; // pushing to actual position
         StartCoroutine(reGeneration());
 
     }
@@ -294,7 +294,7 @@ public class HarmfullAnimals : MonoBehaviour {
     public void GetBackToPosition()
     {
 
-        transform.gameObject.transform.position = starthingPoint; // pushing to actual position
+        transform.position = starthingPoint; // pushing to actual position
 
         gameObject.GetComponentInChildren<SkinnedMeshRenderer>().enabled = true;
 

@@ -43,7 +43,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 		public bool activeSelf => active;
 
 		public GameObject() : this("New Game Object") { }

@@ -19,11 +19,11 @@ public class ExternalAndroidController : MonoBehaviour
         {
             if (inter == null)
             {
-                GameObject m = new GameObject();
-                m.name = "ExternalAndroidController";
-                m.AddComponent(typeof(ExternalAndroidController));
-                DontDestroyOnLoad(m);
-                inter = m.GetComponent<ExternalAndroidController>() as ExternalAndroidController;
+                GameObject controllerObject = new GameObject();
+                controllerObject.name = "ExternalAndroidController";
+                controllerObject.AddComponent(typeof(ExternalAndroidController));
+                DontDestroyOnLoad(controllerObject);
+                inter = controllerObject.GetComponent<ExternalAndroidController>();
             }
             return inter;
         }
@@ -336,29 +336,29 @@ public class ExternalAndroidController : MonoBehaviour
     /// <summary>
     /// 自定义函数
     /// </summary>
-    /// <param name="n">方法名</param>
-    /// <param name="temp">参数</param>
-    public void UserDefined(string n, string temp = "0")
+    /// <param name="methodName">方法名</param>
+    /// <param name="argument">参数</param>
+    public void UserDefined(string methodName, string argument = "0")
     {
-        // n names a static method on the current activity, which receives one string argument ("0"
-        // when omitted).
-        UnityEngine.Debug.Log("=========启用自定义Java函数 方法名  " + n + "参数:" + temp);
+        // methodName names a static method on the current activity, which receives one string
+        // argument ("0" when omitted).
+        UnityEngine.Debug.Log("=========启用自定义Java函数 方法名  " + methodName + "参数:" + argument);
         // Caller
-        s_jo.CallStatic(n, temp);
+        s_jo.CallStatic(methodName, argument);
     }
     /// <summary>
     /// 自定义泛型入口返回
     /// </summary>
     /// <typeparam name="T">返回值类型</typeparam>
-    /// <param name="n">方法名</param>
-    /// <param name="temp">参数</param>
+    /// <param name="methodName">方法名</param>
+    /// <param name="argument">参数</param>
     /// <returns></returns>
-    public T UserDefined<T>(string n, string temp = "0")
+    public T UserDefined<T>(string methodName, string argument = "0")
     {
         // Same call as above, but the Java return value is converted to T.
-        UnityEngine.Debug.Log("=========启用自定义Java函数 方法名  " + n + "参数:" + temp);
+        UnityEngine.Debug.Log("=========启用自定义Java函数 方法名  " + methodName + "参数:" + argument);
         // Caller
-        return s_jo.CallStatic<T>(n, temp);
+        return s_jo.CallStatic<T>(methodName, argument);
     }
 
     //连擎(请求)
@@ -431,10 +431,10 @@ public class ExternalAndroidController : MonoBehaviour
         // Keeps a '/'-separated history of dates under the key type. The first call on a given day
         // appends today's date and returns true; later calls that day return false. The date text
         // follows the current culture.
-        if (!PlayerPrefs.GetString(type).Contains(DateTime.Now.ToLongDateString().ToString()))
+        if (!PlayerPrefs.GetString(type).Contains(DateTime.Now.ToLongDateString()))
         {
             string day = PlayerPrefs.GetString(type);
-            PlayerPrefs.SetString(type, day + "/" + DateTime.Now.ToLongDateString().ToString());
+            PlayerPrefs.SetString(type, day + "/" + DateTime.Now.ToLongDateString());
             return true;
         }
         else
@@ -450,18 +450,18 @@ public class ExternalAndroidController : MonoBehaviour
     /// <summary>
     /// 场景结构专属
     /// </summary>
-    /// <param name="Count"></param>
+    /// <param name="buildIndex"></param>
     /// <returns></returns>
-    public bool GetOnFirstOpenScene(int Count)
+    public bool GetOnFirstOpenScene(int buildIndex)
     {
         // For the active build index, returns true once and then false. For any other index it
-        // returns the flag without clearing it. Count must be a valid build index and Init must
-        // have run, or the list indexer throws.
-        if (Count == SceneManager.GetActiveScene().buildIndex)
+        // returns the flag without clearing it. The index must be valid and Init must have run, or the
+        // list indexer throws.
+        if (buildIndex == SceneManager.GetActiveScene().buildIndex)
         {
-            if (OnFirstOpenScenes[Count])
+            if (OnFirstOpenScenes[buildIndex])
             {
-                OnFirstOpenScenes[Count] = false;
+                OnFirstOpenScenes[buildIndex] = false;
                 UnityEngine.Debug.Log("Unity==场景首次运行");
                 return true;
             }
@@ -474,7 +474,7 @@ public class ExternalAndroidController : MonoBehaviour
         else
         {
             UnityEngine.Debug.Log("Unity==场景编号不匹配");
-            return OnFirstOpenScenes[Count];
+            return OnFirstOpenScenes[buildIndex];
         }
         
     }
@@ -487,7 +487,6 @@ public class ExternalAndroidController : MonoBehaviour
     /// </summary>
     public void mmHandle()
     {
-        //检查参数是否合理
         //检查参数是否合理
         print("dasdas");
         // Throws if m_payCode has no entry, so AndroidSingle must have filled the map first. The

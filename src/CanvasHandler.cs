@@ -16,7 +16,7 @@ public class CanvasHandler : MonoBehaviour
     public GameObject[] uiPanels;
 
     public Text lionValue;
-    public int i;
+    public int pauseCount;
 
     void Awake()
     {
@@ -30,7 +30,6 @@ public class CanvasHandler : MonoBehaviour
         
         // Resets timeScale because a previous scene may have left the game paused or showing the
         // minimap.
-        Time.timeScale = 1;
         Time.timeScale = 1;
         StaticVariables.isAlive = true;
         // The static instance is assigned in Start, so other scripts can reach it only after this
@@ -99,7 +98,7 @@ public class CanvasHandler : MonoBehaviour
         Debug.Log("Banner广告Banner");
         Time.timeScale = 0f;
         pausePanel.SetActive(true);
-        i++;
+        pauseCount++;
     }
 
     public void resume()

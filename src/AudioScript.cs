@@ -85,12 +85,12 @@ public class AudioScript : MonoBehaviour {
 		loveSource = getAudioSource(love, false, false, 1f);
 	}
 		
-	public void playMusic(int animation)
+	public void playMusic(int soundCode)
 	{
 		// Codes: 0 is the click, -1 starts and -2 stops the music, 1 is love, and 2 to 15 are
 		// animals. Codes 3 and 9 both play the lion clip. Unknown codes do nothing, whatever the
 		// position of default.
-		switch(animation)
+		switch(soundCode)
 		{
 			case 0:
 				buttonClickSource.Play();

@@ -455,8 +455,8 @@ public class ExternalAndroidController : MonoBehaviour
     public bool GetOnFirstOpenScene(int buildIndex)
     {
         // For the active build index, returns true once and then false. For any other index it
-        // returns the flag without clearing it. The index must be valid and Init must have run, or the
-        // list indexer throws.
+        // returns the flag without clearing it. The index must be valid and Init must have run, or
+        // the list indexer throws.
         if (buildIndex == SceneManager.GetActiveScene().buildIndex)
         {
             if (OnFirstOpenScenes[buildIndex])
